@@ -1,0 +1,1 @@
+<%@ Application Inherits="jQXBdempWCF.WebApp.Global" Language="C#" %>
