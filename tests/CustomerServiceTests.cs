@@ -19,7 +19,7 @@ namespace jQXBdempWCF.Tests
     {
         private const string Port = "18080";
         private readonly Process _process;
-        public readonly HttpClient Client = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:" + Port + "/Customer.svc/") };
+        private readonly HttpClient _client = new HttpClient { BaseAddress = new Uri("http://127.0.0.1:" + Port + "/Customer.svc/") };
 
         public Server()
         {
@@ -35,7 +35,7 @@ namespace jQXBdempWCF.Tests
             {
                 try
                 {
-                    if (this.Client.GetAsync("getCustomerList").Result.IsSuccessStatusCode)
+                    if (this._client.GetAsync("getCustomerList").Result.IsSuccessStatusCode)
                     {
                         return;
                     }
@@ -52,8 +52,8 @@ namespace jQXBdempWCF.Tests
         public JsonElement Call(string operation, string postBody = null)
         {
             HttpResponseMessage response = postBody == null
-                ? this.Client.GetAsync(operation).Result
-                : this.Client.PostAsync(operation, new StringContent(postBody, Encoding.UTF8, "application/json")).Result;
+                ? this._client.GetAsync(operation).Result
+                : this._client.PostAsync(operation, new StringContent(postBody, Encoding.UTF8, "application/json")).Result;
             response.EnsureSuccessStatusCode();
             return JsonDocument.Parse(response.Content.ReadAsStringAsync().Result).RootElement.GetProperty("d");
         }
